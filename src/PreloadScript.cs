@@ -1,0 +1,20 @@
+using UnityEngine;
+using UnityEngine.SceneManagement;
+
+public class PreloadScript : MonoBehaviour {
+	// Use this for initialization
+	void Start () 
+	{
+		LoadScene ();
+	}
+
+	// Update is called once per frame
+	void Update () 
+	{
+
+	}
+	public void LoadScene()
+	{
+		SceneManager.LoadSceneAsync (1);
+	}
+}

@@ -1,0 +1,142 @@
+using UnityEngine;
+using UnityEngine.UI;
+using System.Runtime.Serialization.Formatters.Binary;
+
+public class engine : MonoBehaviour
+{
+    public int[] prices = { 0, 1100, 1300, 1500 };
+    public string[] names = { "default", "V4 Turbo", "V6 twin Turbo", "V8 Dual Twin Turbo" };
+    public float[] maxengine = { 000f, 2000f, 5000f, 6000f };
+    public bool[] _lock = new bool[4];
+    public GameObject[] selectableRims;
+    public Text price;
+    public Text cash;
+    public Text name;
+    public int Cash;
+	public int coins = 500;
+
+    public int selectedRimsIndex;
+    public GameObject right;
+    public GameObject left;
+
+    public GameObject select;
+    public GameObject buy;
+    public GameObject popup;
+    private void Start()
+    {
+        Cash = PlayerPrefs.GetInt("cash");
+        cash.text = "" + Cash;
+        selectedRimsIndex = 0;
+        UpdateButtons(selectedRimsIndex);
+        Spawn();
+        string s = PlayerPrefs.GetString("engineData");
+        BinaryFormatter bf = new BinaryFormatter();
+        var _LockArray = bf.DeserializeFromString<bool[]>(s);
+        _lock = _LockArray;
+    }
+
+    public void UpdateButtons(int a) //a=index of currently selected rim
+    {
+        Cash = PlayerPrefs.GetInt("cash");
+        cash.text = "" + Cash;
+        if (_lock[a] == true)
+        {
+            select.SetActive(true);
+            buy.SetActive(false);
+            prices[a] = 0;
+        }
+        if (_lock[a] == false)
+        {
+            buy.SetActive(true);
+            select.SetActive(false);
+        }
+      
+
+    }
+
+    public void nextVehicle(int index)
+    {
+        popup.SetActive(false);
+        if (selectedRimsIndex < selectableRims.Length - 1)
+        {
+            selectedRimsIndex = selectedRimsIndex + index;
+            UpdateButtons(selectedRimsIndex);
+            Spawn();
+        }
+        else
+        {
+            selectedRimsIndex = 0;
+            UpdateButtons(selectedRimsIndex);
+            Spawn();
+        }
+    }
+
+    public void PrevVehicle(int index)
+    {
+        popup.SetActive(false);
+        if (selectedRimsIndex > 0)
+        {
+            selectedRimsIndex = selectedRimsIndex - index;
+            UpdateButtons(selectedRimsIndex);
+            Spawn();
+        }
+        else
+        {
+            selectedRimsIndex = selectableRims.Length - 1;
+            UpdateButtons(selectedRimsIndex);
+            Spawn();
+        }
+    }
+
+    public void SelectVehicle(int index)
+    {
+        selectedRimsIndex = index;
+    }
+
+    public void Spawn()
+    {
+        price.text = "" + prices[selectedRimsIndex];
+        name.text = "" + names[selectedRimsIndex];
+
+        for (int i = 0; i < selectableRims.Length; i++)
+        {
+            selectableRims[i].SetActive(false);
+        }
+        selectableRims[selectedRimsIndex].SetActive(true);
+    }
+
+    public void MenuSelectedCar()
+    {
+        if (_lock[selectedRimsIndex] == true)
+        {
+            PlayerPrefs.SetFloat("engine", maxengine[selectedRimsIndex]);
+        }
+        else
+        {
+            print("please buy this car bhookay");
+        }
+    }
+
+    public void BuyCar()
+    {
+        Cash = PlayerPrefs.GetInt("cash");
+        if (Cash >= prices[selectedRimsIndex])
+        {
+            Cash = Cash - prices[selectedRimsIndex];
+            PlayerPrefs.SetInt("cash", Cash);
+            price.text = "" + Cash;
+            print("the value of cash " + Cash);
+            _lock[selectedRimsIndex] = true;
+            BinaryFormatter bf = new BinaryFormatter();
+            var SerializedString = bf.SerializeToString(_lock);
+            print("_Lock[Selected Index]" + _lock[selectedRimsIndex]);
+            PlayerPrefs.SetString("engineData", SerializedString);
+            UpdateButtons(selectedRimsIndex);
+        }
+        else
+        {
+            popup.SetActive(true);
+        }
+
+    }
+}

@@ -1,0 +1,19 @@
+using UnityEngine;
+
+public class spawntruck : MonoBehaviour
+{
+    public int trucknum;
+    public GameObject[] truck;
+	// Use this for initialization
+	void Start ()
+    {
+        trucknum = PlayerPrefs.GetInt("Truck");
+        truck[trucknum].SetActive(true);
+    }
+	
+	// Update is called once per frame
+	void Update ()
+    {
+		
+	}
+}
