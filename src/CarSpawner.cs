@@ -55,19 +55,20 @@ public class CarSpawner : MonoBehaviour
 
         cash.text = "" + Cash;
         selectedCarIndex = 0;
-        UpdateButtons(selectedCarIndex);
-        Spawn();
 
       
 
         // An empty or missing save leaves _lock at its field value.
         string data = PlayerPrefs.GetString("Player Data");
-        if (string.IsNullOrEmpty(data))
-            return;
-        BinaryFormatter B = new BinaryFormatter();
-        B.Binder = new LockTableBinder();
-        bool[] theDataReceived = B.DeserializeFromString<bool[]>(data);
-        _lock = theDataReceived;
+        if (!string.IsNullOrEmpty(data))
+        {
+            BinaryFormatter B = new BinaryFormatter();
+            B.Binder = new LockTableBinder();
+            bool[] theDataReceived = B.DeserializeFromString<bool[]>(data);
+            _lock = theDataReceived;
+        }
+        UpdateButtons(selectedCarIndex);
+        Spawn();
     }
     void Update()
     {

@@ -27,12 +27,15 @@ public class engine : MonoBehaviour
         Cash = PlayerPrefs.GetInt("cash");
         cash.text = "" + Cash;
         selectedRimsIndex = 0;
+        string s = PlayerPrefs.GetString("engineData");
+        if (!string.IsNullOrEmpty(s))
+        {
+            BinaryFormatter bf = new BinaryFormatter();
+            var _LockArray = bf.DeserializeFromString<bool[]>(s);
+            _lock = _LockArray;
+        }
         UpdateButtons(selectedRimsIndex);
         Spawn();
-        string s = PlayerPrefs.GetString("engineData");
-        BinaryFormatter bf = new BinaryFormatter();
-        var _LockArray = bf.DeserializeFromString<bool[]>(s);
-        _lock = _LockArray;
     }
 
     public void UpdateButtons(int a) //a=index of currently selected rim

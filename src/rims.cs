@@ -27,12 +27,15 @@ public class rims : MonoBehaviour
         Cash = PlayerPrefs.GetInt("cash");
         cash.text = "" + Cash;
         selectedRimsIndex = 0;
+        string s = PlayerPrefs.GetString("rimsData");
+        if (!string.IsNullOrEmpty(s))
+        {
+            BinaryFormatter bf = new BinaryFormatter();
+            var _LockArray = bf.DeserializeFromString<bool[]>(s);
+            _lock = _LockArray;
+        }
         UpdateButtons(selectedRimsIndex);
         Spawn();
-        string s = PlayerPrefs.GetString("rimsData");
-        BinaryFormatter bf = new BinaryFormatter();
-        var _LockArray = bf.DeserializeFromString<bool[]>(s);
-        _lock = _LockArray;
      
 
     }

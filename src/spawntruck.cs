@@ -7,7 +7,7 @@ public class spawntruck : MonoBehaviour
 	// Use this for initialization
 	void Start ()
     {
-        trucknum = PlayerPrefs.GetInt("Truck");
+        trucknum = PlayerPrefs.GetInt("menuSelectedCar");
         truck[trucknum].SetActive(true);
     }
 	

@@ -227,4 +227,34 @@ public class GameTests
         Assert.Contains("SerializationException: Unexpected type in saved data: System.Collections.Generic.List`1", Play());
         Assert.Equal(new bool[10], Script<CarSpawner>()._lock);
     }
+
+    [Fact]
+    public void LevelShowsTheCarChosenInTheGarage()
+    {
+        PlayerPrefs.SetInt("cash", 50000);
+        Play("CarSpawner.nextVehicle 1", "CarSpawner.BuyCar", "CarSpawner.MenuSelectedCar", "LevelSelectScript.Selectlevel 1.1");
+        Assert.True(Shown("Car1"));
+        Assert.False(Shown("Car0"));
+    }
+
+    [Fact]
+    public void AFreshStartThrowsNothing()
+    {
+        Assert.DoesNotContain("Exception", Play());
+    }
+
+    [Fact]
+    public void OwnedFirstItemsShowSelectWhenTheMenuOpensAgain()
+    {
+        Play("CarSpawner.BuyCar", "rims.BuyCar", "engine.BuyCar");
+        Play();
+        Assert.True(Shown("GarageSelect") && Shown("RimsSelect") && Shown("EngineSelect"));
+        Assert.False(Shown("GarageBuy") || Shown("RimsBuy") || Shown("EngineBuy"));
+    }
+
+    [Fact]
+    public void ItemLoaderPrintsTheShippedItems()
+    {
+        Assert.Contains("Turbo\n10\nNitro\n25\n", Play());
+    }
 }
