@@ -51,10 +51,9 @@ public static class Program
             case "exit":
                 string message = words[0] == "enter" ? "OnTriggerEnter" : "OnTriggerExit";
                 GameObject first = Active(words[1]), second = Active(words[2]);
-                foreach (MonoBehaviour script in first.components.OfType<MonoBehaviour>())
-                    Send(script, message, second.GetComponent<Collider>());
-                foreach (MonoBehaviour script in second.components.OfType<MonoBehaviour>())
-                    Send(script, message, first.GetComponent<Collider>());
+                foreach ((GameObject self, GameObject other) in new[] { (first, second), (second, first) })
+                    foreach (MonoBehaviour script in self.components.OfType<MonoBehaviour>())
+                        Send(script, message, other.GetComponent<Collider>());
                 return;
             case "show":
                 foreach (GameObject g in GameObject.scene)
@@ -74,8 +73,7 @@ public static class Program
 
     static GameObject Active(string name) => GameObject.Find(name) ?? throw new ArgumentException("no active object " + name);
 
-    static List<MonoBehaviour> Scripts() =>
-        GameObject.scene.Where(g => g.activeSelf).SelectMany(g => g.components.OfType<MonoBehaviour>()).ToList();
+    static MonoBehaviour[] Scripts() => UnityEngine.Object.FindObjectsOfType<MonoBehaviour>();
 
     // Calls a script's method by name, if it has one; what the method throws is printed, as the console shows it.
     static void Send(MonoBehaviour script, string name, params object[] arguments)
