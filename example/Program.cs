@@ -173,6 +173,7 @@ public static class Program
         garage.garagbtn = Add("GarageButton");
         garage.spawner = Add("Spawner").transform;
         garage.spawner.position = new Vector3(0, 0, 5);
+        garage.spawner.rotation = new Quaternion { y = 1 };
         Add<RCC_Camera>("Camera");
         Shop(Add<rims>("RimsShop"), "Rims").selectableRims = Items("Rims");
         Shop(Add<engine>("EngineShop"), "Engine").selectableRims = Items("Engine");

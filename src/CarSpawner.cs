@@ -214,7 +214,7 @@ public class CarSpawner : MonoBehaviour
         }
 
         // The car starts one unit above the chosen position.
-        GameObject spawnedCar = (GameObject)Instantiate(selectableVehicles[selectedCarIndex].gameObject, spawnPos + Vector3.up, Quaternion.identity);
+        GameObject spawnedCar = (GameObject)Instantiate(selectableVehicles[selectedCarIndex].gameObject, spawnPos + Vector3.up, spawnRot);
         spawnedCar.GetComponent<RCC_CarControllerV3>().canControl = true;
 
         if (FindObjectOfType<RCC_Camera>())
@@ -250,7 +250,7 @@ public class CarSpawner : MonoBehaviour
 
             PlayerPrefs.SetInt("cash", Cash);
 
-            price.text = "" + Cash;
+            price.text = "" + prices[selectedCarIndex];
 
             print("the value of cash " + Cash);
 

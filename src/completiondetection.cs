@@ -34,7 +34,7 @@ public class completiondetection : MonoBehaviour {
 
 	void OnTriggerExit(Collider other)
 	{
-		if (other.gameObject.tag == "Finish")
+		if (other.gameObject.tag == "Player")
 		{
 			Time.timeScale = 1f;
 		}

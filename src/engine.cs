@@ -127,7 +127,7 @@ public class engine : MonoBehaviour
         {
             Cash = Cash - prices[selectedRimsIndex];
             PlayerPrefs.SetInt("cash", Cash);
-            price.text = "" + Cash;
+            price.text = "" + prices[selectedRimsIndex];
             print("the value of cash " + Cash);
             _lock[selectedRimsIndex] = true;
             BinaryFormatter bf = new BinaryFormatter();

@@ -57,6 +57,7 @@ public class GameTests
         RCC_CarControllerV3 car = Assert.Single(UnityEngine.Object.FindObjectsOfType<RCC_CarControllerV3>().Where(c => c.canControl));
         Assert.Equal("Car4(Clone)", car.gameObject.name);
         Assert.Same(car.gameObject, Script<RCC_Camera>().playerCar);
+        Assert.Equal(Script<CarSpawner>().spawner.rotation, car.transform.rotation);
 
         Play(Enumerable.Repeat("CarSpawner.nextVehicle 1", 5).ToArray());
         Assert.Equal(0, Script<CarSpawner>().selectedCarIndex);
@@ -171,7 +172,7 @@ public class GameTests
 
         InLevel("enter Zone Car0");
         Assert.Equal(0.5f, Time.timeScale);
-        InLevel("enter Zone Car0", "exit Zone Finish");
+        InLevel("enter Zone Car0", "exit Zone Car0");
         Assert.Equal(1f, Time.timeScale);
     }
 
