@@ -64,8 +64,7 @@ public class CarSpawner : MonoBehaviour
         {
             BinaryFormatter B = new BinaryFormatter();
             B.Binder = new LockTableBinder();
-            bool[] theDataReceived = B.DeserializeFromString<bool[]>(data);
-            _lock = theDataReceived;
+            _lock = B.DeserializeFromString<bool[]>(data);
         }
         UpdateButtons(selectedCarIndex);
         Spawn();

@@ -1,12 +1,10 @@
 using UnityEngine;
 using System.Collections.Generic;
-using UnityEngine;
 using UnityEngine.Purchasing;
 
 
 public class Purchaser : MonoBehaviour {
 
-	int temp;
 	void Start () {
 	
 	}
@@ -25,9 +23,7 @@ public class Purchaser : MonoBehaviour {
 			case "Pack of 10000 Cr":
 				Debug.Log("You Got Money!");
 				
-				temp=PlayerPrefs.GetInt("cash");
-				temp=temp+10000;
-				PlayerPrefs.SetInt("cash",temp);
+				PlayerPrefs.SetInt("cash",PlayerPrefs.GetInt("cash")+10000);
 				break;
 			}
 		}

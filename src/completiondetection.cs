@@ -20,7 +20,7 @@ public class completiondetection : MonoBehaviour {
 
 	void OnTriggerEnter(Collider other)
 	{
-		if (other.GetComponent<Collider>().gameObject.tag == "Player")
+		if (other.gameObject.tag == "Player")
 		{
 			print ("time is slow");
 			Time.timeScale = 0.5f;

@@ -31,8 +31,7 @@ public class engine : MonoBehaviour
         if (!string.IsNullOrEmpty(s))
         {
             BinaryFormatter bf = new BinaryFormatter();
-            var _LockArray = bf.DeserializeFromString<bool[]>(s);
-            _lock = _LockArray;
+            _lock = bf.DeserializeFromString<bool[]>(s);
         }
         UpdateButtons(selectedRimsIndex);
         Spawn();
