@@ -62,9 +62,9 @@ public class CarSpawner : MonoBehaviour
         string data = PlayerPrefs.GetString("Player Data");
         if (!string.IsNullOrEmpty(data))
         {
-            BinaryFormatter B = new BinaryFormatter();
-            B.Binder = new LockTableBinder();
-            _lock = B.DeserializeFromString<bool[]>(data);
+            BinaryFormatter bf = new BinaryFormatter();
+            bf.Binder = new LockTableBinder();
+            _lock = bf.DeserializeFromString<bool[]>(data);
         }
         UpdateButtons(selectedCarIndex);
         Spawn();
@@ -78,23 +78,23 @@ public class CarSpawner : MonoBehaviour
 
     }
 
-    public void UpdateButtons(int a)
+    public void UpdateButtons(int index)
     {
         Cash = PlayerPrefs.GetInt("cash");
 
         cash.text = ""+ Cash;
 
 
-        if (_lock[a])
+        if (_lock[index])
         {
             select.SetActive(true);
             buy.SetActive(false);
             garagbtn.SetActive(true);
             // An owned car's entry in prices becomes 0, so its price label shows 0 from now on.
-            prices[a] = 0;
+            prices[index] = 0;
             
         }
-        if (!_lock[a])
+        if (!_lock[index])
         {
 
             buy.SetActive(true);
@@ -107,14 +107,14 @@ public class CarSpawner : MonoBehaviour
     }
     
 
-    public void nextVehicle(int index)
+    public void nextVehicle(int step)
     {
         popup.SetActive(false);
 
         // Stepping past the last car wraps to index 0.
         if (selectedCarIndex < selectableVehicles.Length - 1)
         {
-            selectedCarIndex += index;
+            selectedCarIndex += step;
 
 
             UpdateButtons(selectedCarIndex);
@@ -132,13 +132,13 @@ public class CarSpawner : MonoBehaviour
         }
     }
 
-    public void PrevVehicle(int index)
+    public void PrevVehicle(int step)
     {
 
         popup.SetActive(false);
         if (selectedCarIndex > 0)
         {
-            selectedCarIndex -= index;
+            selectedCarIndex -= step;
 
             UpdateButtons(selectedCarIndex);
 
@@ -182,12 +182,12 @@ public class CarSpawner : MonoBehaviour
 
         if (activeVehicles != null && activeVehicles.Length > 0)
         {
-            foreach (RCC_CarControllerV3 vehicles in activeVehicles)
+            foreach (RCC_CarControllerV3 vehicle in activeVehicles)
             {
-                if (vehicles.canControl)
+                if (vehicle.canControl)
                 {
-                    spawnPos = vehicles.transform.position;
-                    spawnRot = vehicles.transform.rotation;
+                    spawnPos = vehicle.transform.position;
+                    spawnRot = vehicle.transform.rotation;
 
                     break;
                 }
@@ -261,8 +261,8 @@ public class CarSpawner : MonoBehaviour
 
 
 
-            BinaryFormatter B = new BinaryFormatter();
-            string convertdata = B.SerializeToString<bool[]>(_lock);
+            BinaryFormatter bf = new BinaryFormatter();
+            string convertdata = bf.SerializeToString<bool[]>(_lock);
 
                print("_Lock[Selected Index]" +_lock[selectedCarIndex]);
 

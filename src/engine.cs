@@ -6,7 +6,7 @@ public class engine : MonoBehaviour
 {
     public int[] prices = { 0, 1100, 1300, 1500 };
     public string[] names = { "default", "V4 Turbo", "V6 twin Turbo", "V8 Dual Twin Turbo" };
-    public float[] maxengine = { 000f, 2000f, 5000f, 6000f };
+    public float[] maxengine = { 0f, 2000f, 5000f, 6000f };
     public bool[] _lock = new bool[4];
     public GameObject[] selectableRims;
     public Text price;
@@ -37,17 +37,17 @@ public class engine : MonoBehaviour
         Spawn();
     }
 
-    public void UpdateButtons(int a) //a=index of currently selected rim
+    public void UpdateButtons(int index)
     {
         Cash = PlayerPrefs.GetInt("cash");
         cash.text = "" + Cash;
-        if (_lock[a] == true)
+        if (_lock[index] == true)
         {
             select.SetActive(true);
             buy.SetActive(false);
-            prices[a] = 0;
+            prices[index] = 0;
         }
-        if (_lock[a] == false)
+        if (_lock[index] == false)
         {
             buy.SetActive(true);
             select.SetActive(false);
@@ -56,12 +56,12 @@ public class engine : MonoBehaviour
 
     }
 
-    public void nextVehicle(int index)
+    public void nextVehicle(int step)
     {
         popup.SetActive(false);
         if (selectedRimsIndex < selectableRims.Length - 1)
         {
-            selectedRimsIndex = selectedRimsIndex + index;
+            selectedRimsIndex = selectedRimsIndex + step;
             UpdateButtons(selectedRimsIndex);
             Spawn();
         }
@@ -73,12 +73,12 @@ public class engine : MonoBehaviour
         }
     }
 
-    public void PrevVehicle(int index)
+    public void PrevVehicle(int step)
     {
         popup.SetActive(false);
         if (selectedRimsIndex > 0)
         {
-            selectedRimsIndex = selectedRimsIndex - index;
+            selectedRimsIndex = selectedRimsIndex - step;
             UpdateButtons(selectedRimsIndex);
             Spawn();
         }

@@ -39,17 +39,17 @@ public class rims : MonoBehaviour
 
     }
 
-    public void UpdateButtons(int a) //a=index of currently selected rim
+    public void UpdateButtons(int index)
     {
         Cash = PlayerPrefs.GetInt("cash");
         cash.text = "" + Cash;
-        if (_lock[a] == true)
+        if (_lock[index] == true)
         {
             select.SetActive(true);
             buy.SetActive(false);
-            prices[a] = 0;
+            prices[index] = 0;
         }
-        if (_lock[a] == false)
+        if (_lock[index] == false)
         {
             buy.SetActive(true);
             select.SetActive(false);
@@ -58,12 +58,12 @@ public class rims : MonoBehaviour
 
     }
 
-    public void nextVehicle(int index)
+    public void nextVehicle(int step)
     {
         popup.SetActive(false);
         if (selectedRimsIndex < selectableRims.Length - 1)
         {
-            selectedRimsIndex = selectedRimsIndex + index;
+            selectedRimsIndex = selectedRimsIndex + step;
             UpdateButtons(selectedRimsIndex);
             Spawn();
         }
@@ -75,12 +75,12 @@ public class rims : MonoBehaviour
         }
     }
 
-    public void PrevVehicle(int index)
+    public void PrevVehicle(int step)
     {
         popup.SetActive(false);
         if (selectedRimsIndex > 0)
         {
-            selectedRimsIndex = selectedRimsIndex - index;
+            selectedRimsIndex = selectedRimsIndex - step;
             UpdateButtons(selectedRimsIndex);
             Spawn();
         }
