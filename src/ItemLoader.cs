@@ -5,9 +5,9 @@ public class ItemLoader : MonoBehaviour {
 	// Use this for initialization
 	void Start () {
 		ItemContainer container = ItemContainer.Load (path);
-		foreach (TextAset i in container.item) {
-			print (i.name);
-			print (i.damage);	
+		foreach (TextAset item in container.item) {
+			print (item.name);
+			print (item.damage);	
 		}
 	}
 	

@@ -6,6 +6,6 @@ public class TextAset {
 	[System.Xml.Serialization.XmlAttribute("damage")]
 	public float damage;
 	[System.Xml.Serialization.XmlAttribute("durability")]
-	public float durabiltiy;
+	public float durability;
 	public TextAsset asset;
 }
